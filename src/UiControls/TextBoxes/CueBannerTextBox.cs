@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace FtpTransferCore.UiControls.TextBoxes
+{
+    public class CueBannerTextBox : TextBox
+    {
+    }
+}
