@@ -211,7 +211,7 @@ namespace FtpTransferCore.UiControls.PathControl
 
         private static string GetStringOfIsHot(string path)
         {
-            return string.Format(@"{0}", path.Remove(GetContentsInIndex(path)));
+            return string.Format(@"{0}", path.Remove(GetContentsInIndex(path) + 1));
         }
 
         private static int GetContentsInIndex(string path)
