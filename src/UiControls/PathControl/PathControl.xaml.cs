@@ -164,20 +164,20 @@ namespace FtpTransferCore.UiControls.PathControl
 
             PathSuggestions.Clear();
 
-            var path2 = GetHostPath(path);
+            var searchPath = AddMissingBackslash(path);
 
-                var directories = GetSuggestions(path2);
+                var directories = GetSuggestions(searchPath);
 
                 if (directories == null)
                     return;
 
                 PopulateDirectoryList(directories);
-                SortListItemsDescending();
+                SortListItemsAscending();
                 IsPathSuggestionsPopupOpen = (PathSuggestionsLbx.Items.Count > 0);
 
         }
 
-        private static string GetHostPath(string path)
+        private static string AddMissingBackslash(string path)
         {
             if (!path.StartsWith("\\"))
                 if (!path.Contains(":"))
@@ -192,8 +192,8 @@ namespace FtpTransferCore.UiControls.PathControl
         {
             try
             {
-                var sub = GetSubSeecticStringDir(path);
-                var dir = GetStringOfIsHot(path);
+                var sub = GetSearchPattern(path);
+                var dir = GetDirectoryToSearch(path);
                     var directoryInfos = new DirectoryInfo(dir).GetDirectories(sub);
 
                     var directories =
@@ -209,19 +209,19 @@ namespace FtpTransferCore.UiControls.PathControl
             }
         }
 
-        private static string GetStringOfIsHot(string path)
+        private static string GetDirectoryToSearch(string path)
         {
-            return string.Format(@"{0}", path.Remove(GetContentsInIndex(path) + 1));
+            return string.Format(@"{0}", path.Remove(GetLastBackslashIndex(path) + 1));
         }
 
-        private static int GetContentsInIndex(string path)
+        private static int GetLastBackslashIndex(string path)
         {
             return path.LastIndexOf(@"\", StringComparison.Ordinal);
         }
 
-        private static string GetSubSeecticStringDir(string path)
+        private static string GetSearchPattern(string path)
         {
-            string sub = path.Substring(GetContentsInIndex(path));
+            string sub = path.Substring(GetLastBackslashIndex(path));
             sub = sub.Trim('\\');
             return string.Format("{0}*", sub);
         }
@@ -234,7 +234,7 @@ namespace FtpTransferCore.UiControls.PathControl
             }
         }
 
-        private void SortListItemsDescending()
+        private void SortListItemsAscending()
         {
             PathSuggestionsLbx.Items.SortDescriptions.Add(new SortDescription("", ListSortDirection.Ascending));
         }
