@@ -530,12 +530,12 @@ namespace FtpTransferCore.UiControls.PathControl
 
         private void PathControl_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            if (IsPathSuggestionsPopupOpen && IsFocusNotDescended(e.NewFocus))
+            if (IsPathSuggestionsPopupOpen && IsFocusOutsidePathSuggestions(e.NewFocus))
             {
                 IsPathSuggestionsPopupOpen = false;
             }
 
-            if (IsRecentPathsPopUpOpen && AreFocusedElementsByThisControlNot(e.NewFocus))
+            if (IsRecentPathsPopUpOpen && IsFocusOutsideRecentPaths(e.NewFocus))
             {
                 IsRecentPathsPopUpOpen = false;
             }
@@ -554,14 +554,14 @@ namespace FtpTransferCore.UiControls.PathControl
             }
         }
 
-        private bool IsFocusNotDescended(IInputElement newFocus)
+        private bool IsFocusOutsidePathSuggestions(IInputElement newFocus)
         {
             bool isDescended = Equals(newFocus, PathSuggestionsLbx) || newFocus is ListBoxItem || newFocus is TextBox;
 
             return !isDescended;
         }
 
-        private bool AreFocusedElementsByThisControlNot(IInputElement newFocus)
+        private bool IsFocusOutsideRecentPaths(IInputElement newFocus)
         {
             bool areDescended = Equals(newFocus, RecentPathsLbx) || newFocus is ListBoxItem || newFocus is TextBox;
 
@@ -585,7 +585,7 @@ namespace FtpTransferCore.UiControls.PathControl
             IsRecentPathsPopUpOpen = false;
         }
 
-        private void FixStylesItem_MouseEnter(object sender, MouseEventArgs e)
+        private void PathItem_MouseEnter(object sender, MouseEventArgs e)
         {
             _isPathSelectedByUser = false;
 
@@ -597,7 +597,7 @@ namespace FtpTransferCore.UiControls.PathControl
             }
         }
 
-        private void FixStyleItem_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void PathItem_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (e.ButtonState == MouseButtonState.Released)
             {
