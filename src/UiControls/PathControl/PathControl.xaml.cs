@@ -166,15 +166,14 @@ namespace FtpTransferCore.UiControls.PathControl
 
             var searchPath = AddMissingBackslash(path);
 
-                var directories = GetSuggestions(searchPath);
+            var directories = GetSuggestions(searchPath);
 
-                if (directories == null)
-                    return;
+            if (directories == null)
+                return;
 
-                PopulateDirectoryList(directories);
-                SortListItemsAscending();
-                IsPathSuggestionsPopupOpen = (PathSuggestionsLbx.Items.Count > 0);
-
+            PopulateDirectoryList(directories);
+            SortListItemsAscending();
+            IsPathSuggestionsPopupOpen = (PathSuggestionsLbx.Items.Count > 0);
         }
 
         private static string AddMissingBackslash(string path)
@@ -194,24 +193,22 @@ namespace FtpTransferCore.UiControls.PathControl
             {
                 var sub = GetSearchPattern(path);
                 var dir = GetDirectoryToSearch(path);
-                    var directoryInfos = new DirectoryInfo(dir).GetDirectories(sub);
+                var directoryInfos = new DirectoryInfo(dir).GetDirectories(sub);
 
-                    var directories =
-                        directoryInfos.Where(c => !((c.Attributes & FileAttributes.System) == FileAttributes.System));
+                var directories =
+                    directoryInfos.Where(c => (c.Attributes & FileAttributes.System) != FileAttributes.System);
 
-                    var list = directories.Select(c => c.FullName).ToList();
-                    return list;
+                return directories.Select(c => c.FullName).ToList();
             }
             catch (Exception)
             {
-
                 return null;
             }
         }
 
         private static string GetDirectoryToSearch(string path)
         {
-            return string.Format(@"{0}", path.Remove(GetLastBackslashIndex(path) + 1));
+            return path.Remove(GetLastBackslashIndex(path) + 1);
         }
 
         private static int GetLastBackslashIndex(string path)
