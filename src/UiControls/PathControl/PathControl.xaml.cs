@@ -263,7 +263,7 @@ namespace FtpTransferCore.UiControls.PathControl
 
             if (e.Key == Key.Return)
             {
-                string path = GetValidRelativePath(CurrentPath);
+                string path = GetValidPath(CurrentPath);
 
                 if (string.IsNullOrWhiteSpace(path))
                     return;
@@ -301,7 +301,7 @@ namespace FtpTransferCore.UiControls.PathControl
             }
         }
 
-        private static string GetValidRelativePath(string path)
+        private static string GetValidPath(string path)
         {
             string validPath = path.TrimEnd(new[] {'/', '\\'});
             if (!validPath.Contains("\\") && validPath.EndsWith(":"))
